@@ -1,4 +1,3 @@
-using gamewin;
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using gamewin;
 
 /// <summary>
 /// Scripted demo. It cycles selection across the chips every 2 seconds, launches blue, yellow and

@@ -21,19 +21,19 @@ public class LaserRenderer : MonoBehaviour {
 		// hidden.
 		GameObject target = null;
 
-		if (this.blue.GetComponent<ButtonSelectionStateController>().currentState == ButtonSelectionStateController.buttonSelectionStates.notSelected) {
+		if (this.blue.GetComponent<ButtonSelectionStateController>().currentState == ButtonSelectionStateController.buttonSelectionStates.unSelected) {
 			target = blue;
 		}
 
-		if (this.red.GetComponent<ButtonSelectionStateController>().currentState == ButtonSelectionStateController.buttonSelectionStates.notSelected) {
+		if (this.red.GetComponent<ButtonSelectionStateController>().currentState == ButtonSelectionStateController.buttonSelectionStates.unSelected) {
 			target = red;
 		}
 		
-		if (this.yellow.GetComponent<ButtonSelectionStateController>().currentState == ButtonSelectionStateController.buttonSelectionStates.notSelected) {
+		if (this.yellow.GetComponent<ButtonSelectionStateController>().currentState == ButtonSelectionStateController.buttonSelectionStates.unSelected) {
 			target = yellow;
 		}
 
-		if (target != null && target.GetComponent<ButtonController>().currentState == ButtonController.buttonStates.active) {
+		if (target != null && target.GetComponent<ButtonController>().currentState == ButtonController.buttonStates.waiting) {
 
 			LineRenderer line = this.GetComponent<LineRenderer> ();
 			line.SetVertexCount (2);

@@ -52,9 +52,9 @@ public class SpotController : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		// Collection needs the chip still held, active and idle (at rest on the spot) while the
+		// Collection needs the chip still held, waiting and idle (at rest on the spot) while the
 		// game is running; clearing button first makes the event fire once.
-		if (button != null && currentState != spotStates.collected && button.GetComponent<ButtonController>().currentState == ButtonController.buttonStates.active
+		if (button != null && currentState != spotStates.collected && button.GetComponent<ButtonController>().currentState == ButtonController.buttonStates.waiting
 		    && button.GetComponent<ButtonMoveStateController>().currentState == ButtonMoveStateController.buttonMoveStates.idle && GameController.gameOver == false) {
 			button = null;
 			currentState = spotStates.collected;
