@@ -9,6 +9,10 @@ using UnityEngine;
 		
 		// Update is called once per frame
 		void Update () {
+			if (Input.GetMouseButtonDown(0)) {
+				RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero, Mathf.Infinity, 1 << 8);
+				if (hit.collider != null) SelectSpot(hit.collider.gameObject);
+			}
 		}
 
 		/// <summary>

@@ -29,7 +29,8 @@ using UnityEngine;
 	}
 
 	public static void ShowInitialScreen (){
-
+		HideGameOver ();
+		ShowChips ();
 	}
 
 	public static void ShowChips (){

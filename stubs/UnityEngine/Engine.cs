@@ -17,6 +17,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> doomed = new List<Object>();
         internal static int nextLevel = -1;
+        static bool building;
 
         /// <summary>The running scene's number.</summary>
         public static int scene { get; private set; } = -1;
@@ -35,7 +36,9 @@ namespace UnityEngine
             Physics2D.Clear();
             nextLevel = -1;
             scene = n;
+            building = true;
             builders[n]();
+            building = false;
             foreach (GameObject go in objects.ToArray()) Wake(go);
         }
 
@@ -70,7 +73,7 @@ namespace UnityEngine
         internal static void Join(GameObject copy)
         {
             foreach (GameObject go in copy.Tree()) objects.Add(go);
-            foreach (GameObject go in copy.Tree()) Wake(go);
+            if (!building) foreach (GameObject go in copy.Tree()) Wake(go);
         }
 
         static void Wake(GameObject go)

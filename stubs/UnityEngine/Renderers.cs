@@ -8,6 +8,8 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
+
+        public override string ToString() { return color.ToString(); }
     }
 
     public class Renderer : Component
