@@ -190,15 +190,15 @@ public static class Scenes
         // in theirs, and a brick collected on the last move refunds it in time.
         var controller = new GameObject("GameController");
         Board();
-        var effects = controller.AddComponent<GameController>();
-        effects.timeOut = Rising("timeOut");
+        var game = controller.AddComponent<GameController>();
+        game.timeOut = Rising("timeOut");
         var combo = new GameObject("combo");
         Show(combo, "combo");
         combo.AddComponent<ComboController>();
         var comboText = Make("comboText", 0, 0, 0, combo);
         comboText.AddComponent<GUIText>();
         comboText.AddComponent<ComboTextController>();
-        effects.combo = Engine.Prefab(combo);
+        game.combo = Engine.Prefab(combo);
         controller.AddComponent<Interstitial>();
         controller.AddComponent<AudioSource>();
         controller.AddComponent<PlayBackController>();

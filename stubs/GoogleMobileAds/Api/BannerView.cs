@@ -7,7 +7,6 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         readonly string adUnitId;
-        public AdRequest Request { get; private set; }
 
         public event EventHandler<EventArgs> AdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
@@ -23,7 +22,6 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            Request = request;
             if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);
         }
 
@@ -36,15 +34,10 @@ namespace GoogleMobileAds.Api
     {
         readonly string adUnitId;
         bool loaded;
-        public AdRequest Request { get; private set; }
 
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-        public void LoadAd(AdRequest request)
-        {
-            Request = request;
-            loaded = true;
-        }
+        public void LoadAd(AdRequest request) { loaded = true; }
 
         public bool IsLoaded() { return loaded; }
 
