@@ -295,8 +295,5 @@ namespace UnityEngine
         public RequireComponent(Type type) { }
     }
 
-    public class UnityException : Exception
-    {
-        public UnityException(string message) : base(message) { }
-    }
+    public class UnityException : Exception { }
 }

@@ -166,8 +166,6 @@ namespace UnityEngine
         internal override bool gone { get { return destroyed || gameObject.destroyed; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 
         /// <summary>A copy with the same field values, for Instantiate.</summary>
         internal virtual Component Copy() { return (Component)MemberwiseClone(); }
