@@ -27,7 +27,7 @@ namespace UnityEngine
 
         public static void Register(int scene, Action build) { builders[scene] = build; }
 
-        /// <summary>Ends the running scene, builds the given one and wakes its objects.</summary>
+        /// <summary>Ends the running scene, builds the given one, wakes its objects and starts them.</summary>
         public static void Load(int n)
         {
             foreach (GameObject go in objects.ToArray()) Finish(go);
@@ -40,6 +40,7 @@ namespace UnityEngine
             builders[n]();
             building = false;
             foreach (GameObject go in objects.ToArray()) Wake(go);
+            StartAll();
         }
 
         /// <summary>Marks an object built by a scene builder as a prefab: outside the scene, cloned by Instantiate.</summary>
@@ -53,8 +54,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour b in Scripts())
-                if (!b.started && b.enabled && !b.gone) { b.started = true; Call(b, "Start"); }
+            StartAll();
             Each("FixedUpdate");
             Physics2D.Step();
             Each("Update");
@@ -74,6 +74,13 @@ namespace UnityEngine
         {
             foreach (GameObject go in copy.Tree()) objects.Add(go);
             if (!building) foreach (GameObject go in copy.Tree()) Wake(go);
+        }
+
+        /// <summary>Runs Start for the enabled behaviours that have not started.</summary>
+        static void StartAll()
+        {
+            foreach (MonoBehaviour b in Scripts())
+                if (!b.started && b.enabled && !b.gone) { b.started = true; Call(b, "Start"); }
         }
 
         static void Wake(GameObject go)
