@@ -37,13 +37,6 @@ public abstract class GameTest : IDisposable
         Directory.Delete(saveFolder, true);
     }
 
-    /// <summary>Loads a scene and runs its first frame.</summary>
-    protected static void Start(int scene)
-    {
-        Engine.Load(scene);
-        Engine.Frame();
-    }
-
     protected static GameObject Find(string name) { return GameObject.Find(name); }
     protected static string Text(string name) { return Find(name).guiText.text; }
     protected static string SpriteOf(string name) { return Find(name).GetComponent<SpriteRenderer>().sprite.name; }

@@ -16,7 +16,7 @@ public class JobTests : GameTest
     [Fact]
     public void MenuRequestsTheBannerAndShowsTheInterstitialOnce()
     {
-        Start(Scenes.Menu);
+        Engine.Load(Scenes.Menu);
         Engine.Run(1);
         Assert.Equal(1, Printed("HandleAdLoaded event received."));
         Assert.Equal(1, Printed("interstitial ca-app-pub-0000000000000000/1111111111 shown"));
@@ -25,7 +25,7 @@ public class JobTests : GameTest
     [Fact]
     public void MenuButtonsLoadTheirScenes()
     {
-        Start(Scenes.Menu);
+        Engine.Load(Scenes.Menu);
         Program.Tap(2, 3.5f);
         Assert.Equal(Scenes.Menu, Engine.scene);
         Program.Tap(0, 1);
@@ -44,7 +44,7 @@ public class JobTests : GameTest
     public void RoundStartsWithTheSavedBestAndTheGameOverUiHidden()
     {
         File.WriteAllBytes(SavePath, System.BitConverter.GetBytes(7));
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Assert.Equal("BEST: 7", Text("MaxScore"));
         Assert.Equal(("0", "6x"), (Text("Score"), Text("Moves")));
         Assert.False(Find("MaxScore").guiText.enabled);
@@ -58,7 +58,7 @@ public class JobTests : GameTest
     [Fact]
     public void PressSelectsAChipAndAnotherDeselectsIt()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Program.Tap(0, -4);
         Assert.Equal(ButtonSelectionStateController.buttonSelectionStates.selected, Find("Blue").GetComponent<ButtonSelectionStateController>().currentState);
         Assert.Equal("selected", SpriteOf("Blue"));
@@ -73,7 +73,7 @@ public class JobTests : GameTest
     [Fact]
     public void FlickPushesTheSelectedChipSpendsAMoveAndRefillsTheTimer()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Program.Drag(0, 0, 0, 1);
         Program.Drag(0, -4, 0, -3.9f);
         Assert.Equal(Vector2.zero, Find("Blue").rigidbody2D.velocity);
@@ -91,7 +91,7 @@ public class JobTests : GameTest
     [Fact]
     public void ChipThatPassesBetweenHitsAndOneThatMissesDies()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Program.Drag(0, -4, 0, -2.5f);
         Engine.Run(1);
         Assert.Equal(ButtonController.buttonStates.hitTarget, Chip("Blue").currentState);
@@ -111,7 +111,7 @@ public class JobTests : GameTest
     [Fact]
     public void ChipAtRestOnItsColourCollectsAndTwoBricksMakeACombo()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         FlickBlueOntoTwoBricks();
         Assert.Equal(("collected", "collected"), (Brick(0, -1.51f).GetComponent<SpriteRenderer>().sprite.name, Brick(0, -0.6f).GetComponent<SpriteRenderer>().sprite.name));
         Assert.Equal(("4", "7x"), (Text("Score"), Text("Moves")));
@@ -123,7 +123,7 @@ public class JobTests : GameTest
     [Fact]
     public void TimerRunsWhileChipsRestAndEndsTheRoundAtZero()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Program.Drag(0, -4, 0, -2.5f);
         Engine.Run(2);
         Assert.Equal(10f, GameController.currentTime);
@@ -139,7 +139,7 @@ public class JobTests : GameTest
     [Fact]
     public void RoundOverShowsTheBestAndKeepsANewOneForTheNextRound()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         FlickBlueOntoTwoBricks();
         Engine.Run(10);
         Assert.Equal((0, 6, true), (GameController.finalScore, GameController.moves, GameController.gameOver));
@@ -147,19 +147,19 @@ public class JobTests : GameTest
         Assert.Equal("BEST: 4", Text("MaxScore"));
         Assert.Equal(1, Printed("interstitial ca-app-pub-0000000000000000/1111111111 shown"));
         GameController.maxScore = 0;
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Assert.Equal("BEST: 4", Text("MaxScore"));
     }
 
     [Fact]
     public void BackKeyEndsTheRoundThenReturnsToTheMenu()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Program.Back();
         Assert.True(GameController.gameOver && Find("play").GetComponent<SpriteRenderer>().enabled);
         Program.Back();
         Assert.Equal(Scenes.Menu, Engine.scene);
-        Start(Scenes.Help);
+        Engine.Load(Scenes.Help);
         Program.Back();
         Assert.Equal(Scenes.Menu, Engine.scene);
     }
@@ -167,7 +167,7 @@ public class JobTests : GameTest
     [Fact]
     public void DemoCyclesSelectionLaunchesTheChipsAndReturnsToTheMenu()
     {
-        Start(Scenes.Help);
+        Engine.Load(Scenes.Help);
         Engine.Run(3);
         Assert.Equal("selected", SpriteOf("Red"));
         Engine.Run(5.5f);
@@ -184,7 +184,7 @@ public class JobTests : GameTest
     [Fact]
     public void BoardScrollsUpwardAddingRowsAndCleaningBelow()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         float fY = Find("BGlooper").GetComponent<BGlooper>().fY;
         Program.Drag(0, -4, 0, 0);
         Engine.Run(5);
@@ -205,7 +205,7 @@ public class JobTests : GameTest
     [Fact]
     public void BlackBricksComeWithTheScoreMoveAndAreReplacedAtTheBar()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         GameController.score = 10;
         Engine.Frame();
         GameObject brick = Find("blackBrick(Clone)");
@@ -234,7 +234,7 @@ public class JobTests : GameTest
     [Fact]
     public void AimAndForceDisplaysFollowTheDrag()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Program.Drag(0, 0, 1, 1);
         Assert.Equal(5.26f * 1.4142f * 14 / 100 - 2.63f, Find("bar_strength").GetComponent<LineRenderer>().positions[1].x, 2);
         LineRenderer laser = Find("Player").GetComponent<LineRenderer>();
@@ -246,7 +246,7 @@ public class JobTests : GameTest
         Assert.Equal(ButtonController.buttonStates.dead, Chip("Yellow").currentState);
         Assert.Empty(laser.positions);
 
-        Start(Scenes.Menu);
+        Engine.Load(Scenes.Menu);
         Program.Drag(0, 0, 1, 1);
         Transform arrow = Find("arrow").transform;
         Assert.Equal(1.4142f, arrow.localScale.x, 3);
@@ -256,7 +256,7 @@ public class JobTests : GameTest
     [Fact]
     public void EffectsFadeRiseAndFollow()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Assert.Equal((24, 100f), (Find("Score").guiText.fontSize, Find("Score").guiText.pixelOffset.y));
         Program.Drag(0, -4, 0, -2.5f);
         Engine.Run(1);
@@ -278,7 +278,7 @@ public class JobTests : GameTest
     [Fact]
     public void MenuBoardChipsSelectFlickHitDieAndLightTheirBricks()
     {
-        Start(Scenes.Menu);
+        Engine.Load(Scenes.Menu);
         Program.Tap(0, -4);
         Assert.True(Find("Blue").GetComponent<SpotSelect>().isSelected);
         Program.Tap(-1.2f, -2.5f);
@@ -295,7 +295,7 @@ public class JobTests : GameTest
         Assert.False(Find("Red").GetComponent<SpotMove>().isAlive);
         Assert.Equal(("dead", 1), (SpriteOf("Red"), Count("miss(Clone)")));
 
-        Start(Scenes.Menu);
+        Engine.Load(Scenes.Menu);
         Program.Drag(-1.2f, -2.5f, 0.3f, -1.55f);
         Engine.Run(0.8f);
         Assert.Equal(("yellowUp", 1), (SpriteOf("YellowBrick 2"), Find("YellowBrick 2").GetComponent<AudioSource>().plays));

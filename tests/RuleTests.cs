@@ -9,7 +9,7 @@ public class RuleTests : GameTest
     [Fact]
     public void MoveScoreIsSquaredOnlyOnceEveryChipRests()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         Program.Drag(0, -4, 0, -3.2f);
         GameController.moveScore = 3;
         Engine.Run(1);
@@ -21,7 +21,7 @@ public class RuleTests : GameTest
     [Fact]
     public void RoundEndsWithoutMovesOnlyWhenEveryChipRests()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         GameController.moves = 1;
         Program.Drag(0, -4, 0, -3.5f);
         Engine.Run(0.5f);
@@ -35,7 +35,7 @@ public class RuleTests : GameTest
     public void RoundEndsWhenAllChipsAreDeadAndKeepsAnUnbeatenBest()
     {
         File.WriteAllBytes(SavePath, System.BitConverter.GetBytes(10));
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         GameController.finalScore = 5;
         foreach (string name in new[] { "Blue", "Red", "Yellow" }) Chip(name).changeState(ButtonController.buttonStates.dead);
         Engine.Frame();
@@ -47,7 +47,7 @@ public class RuleTests : GameTest
     [Fact]
     public void BackKeyEndsTheRoundWithoutSavingTheBest()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         GameController.finalScore = 5;
         Program.Back();
         Assert.True(GameController.gameOver);
@@ -82,7 +82,7 @@ public class RuleTests : GameTest
     [InlineData(80, 1, 2)]
     public void NewRowHasFewerColoursAsTheScoreGrows(int score, int coloured, int exits)
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         var looper = Find("BGlooper").GetComponent<BGlooper>();
         float fY = looper.fY;
         GameController.score = score;
@@ -97,7 +97,7 @@ public class RuleTests : GameTest
     [Fact]
     public void ChipIsOnTargetOnlyBetweenTheOtherTwo()
     {
-        Start(Scenes.Round);
+        Engine.Load(Scenes.Round);
         GameObject blue = Find("Blue");
         Assert.False(SpotTarget.IsOnTarget(blue));
         blue.transform.position = new Vector3(0, -2.3f, 0);
