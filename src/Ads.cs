@@ -30,6 +30,15 @@ public class Ads : MonoBehaviour
         bannerView.Show();
     }
 
+    // The banner is released with its component, so a reloaded scene does not stack banners.
+    void OnDestroy()
+    {
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
+    }
+
     // Returns an ad request with custom ad targeting.
     private AdRequest createAdRequest()
     {

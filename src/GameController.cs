@@ -15,7 +15,7 @@ public class GameController : MonoBehaviour
 	
 	public static float maxTime = 10f;
 	/// <summary>
-	/// Initialised once from maxTime; the timer is only refilled when a move starts.
+	/// Refilled from maxTime when a round starts and when a move starts.
 	/// </summary>
 	public static float currentTime = GameController.maxTime;
 	
@@ -38,6 +38,7 @@ public class GameController : MonoBehaviour
 		}
 			
 		gameOver = false;
+		currentTime = maxTime;
 		blue = GameObject.Find ("Blue");
 		red = GameObject.Find ("Red");
 		yellow = GameObject.Find ("Yellow");

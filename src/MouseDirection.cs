@@ -9,9 +9,8 @@ public class MouseDirection : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Both positions are normalized before subtracting, so the arrow's angle follows their
-		// directions from the origin, not the straight line between them.
-		Vector3 vectorToTarget = transform.position.normalized - drag.currentPosition.normalized;
+		// The line from the pointer to the arrow, in the plane the arrow turns in.
+		Vector2 vectorToTarget = transform.position - drag.currentPosition;
 		float angle = Vector3.Angle(new Vector3(1,0,0), vectorToTarget);
 		
 		// Vector3.Angle returns only 0 to 180, so the sign is set from which side of the arrow the

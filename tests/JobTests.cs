@@ -134,6 +134,9 @@ public class JobTests : GameTest
         Engine.Run(left + 0.1f);
         Assert.True(GameController.gameOver);
         Assert.Equal((3, 1), (Count("timeOut(Clone)"), Find("GameController").GetComponent<AudioSource>().plays));
+        Engine.Load(Scenes.Round);
+        Engine.Frame();
+        Assert.False(GameController.gameOver);
     }
 
     [Fact]
@@ -250,7 +253,10 @@ public class JobTests : GameTest
         Program.Drag(0, 0, 1, 1);
         Transform arrow = Find("arrow").transform;
         Assert.Equal(1.4142f, arrow.localScale.x, 3);
-        Assert.Equal(-120f, arrow.rotation.eulerAngles.z, 1);
+        Assert.Equal(-135f, arrow.rotation.eulerAngles.z, 1);
+        arrow.position = new Vector3(1, -2, -1);
+        Program.Drag(1, -2, 0.5f, -2.5f);
+        Assert.Equal(45f, arrow.rotation.eulerAngles.z, 1);
     }
 
     [Fact]
