@@ -17,8 +17,8 @@ public class ButtonSelectionStateController : MonoBehaviour {
         this.currentState = buttonSelectionStates.unSelected;
     }
 
-    public void changeState(buttonSelectionStates currentState) {
-		this.currentState = currentState;
+    public void changeState(buttonSelectionStates newState) {
+		this.currentState = newState;
 		if(onButtonSelectionStateChange != null) onButtonSelectionStateChange(this.gameObject, 													this.currentState);
 	}
 

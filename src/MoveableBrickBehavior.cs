@@ -33,8 +33,8 @@ public class MoveableBrickBehavior : MonoBehaviour {
 			// stays the same.
 			Destroy(this.gameObject);
 			
-			GameObject a = GameObject.Find("MoveableBrickGenerator");
-			a.GetComponent<MoveableBrickGen>().CreateNewMoveableBrick();
+			GameObject generator = GameObject.Find("MoveableBrickGenerator");
+			generator.GetComponent<MoveableBrickGen>().CreateNewMoveableBrick();
 		}
 	}
 	

@@ -38,9 +38,9 @@ public class SpotMove : MonoBehaviour {
 
 	//aux func
 	public bool isStopping() {
-		float x = this.velocity[0].magnitude;
-		float y = this.velocity[1].magnitude;
-		return (x > y);
+		float lastSpeed = this.velocity[0].magnitude;
+		float speed = this.velocity[1].magnitude;
+		return (lastSpeed > speed);
 	}
 	
 	//aux func

@@ -15,10 +15,10 @@ public class TimerRenderer : MonoBehaviour {
 	void Update () {
 
 		// The bar width works out to 2.63 + 2.41 = 5.04 whatever the status bar's x is.
-		float temp = status.transform.position.x + 2.63F - (status.transform.position.x-2.41F);
+		float barWidth = status.transform.position.x + 2.63F - (status.transform.position.x-2.41F);
 		// Length scales with the remaining time; e.g. half of maxTime gives 2.52, and the end x
 		// becomes 2.52 - 2.44 = 0.08.
-		float r = temp * GameController.currentTime / GameController.maxTime;
+		float r = barWidth * GameController.currentTime / GameController.maxTime;
 		r -= 2.44f;
 		Vector3 start = new Vector3(status.transform.position.x-2.41F, status.transform.position.y - 0.63F, -4F);
 		Vector3 end = new Vector3(r, status.transform.position.y - 0.63F, -4F);
