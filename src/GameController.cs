@@ -226,8 +226,7 @@ public class GameController : MonoBehaviour
             if(moveScore > 1) {
             	var vec = new Vector3(sender.transform.position.x, sender.transform.position.y, -0.2f);
 				GameObject go = Instantiate(combo, vec, Quaternion.identity) as GameObject;
-				Transform aux = go.transform.GetChild(0);
-				GUIText text = aux.GetComponent<GUIText>();
+				GUIText text = go.transform.GetChild(0).GetComponent<GUIText>();
 				text.text = moveScore + "x" + moveScore;
             }
             score++;

@@ -19,7 +19,7 @@ public class PlayBackController : MonoBehaviour {
 					GameController.moves = 6;
 					GameController.moveScore = 0;
 					GameController.maxTime = 10;
-					GameController.currentTime = 10;
+					GameController.currentTime = GameController.maxTime;
 					Application.LoadLevel(1);
 				}else if(hit.collider.gameObject.Equals(GameObject.Find ("back"))){
 					Application.LoadLevel(0);
@@ -32,7 +32,7 @@ public class PlayBackController : MonoBehaviour {
 					GameController.moves = 6;
 					GameController.moveScore = 0;
 					GameController.maxTime = 10;
-					GameController.currentTime = 10;
+					GameController.currentTime = GameController.maxTime;
 					Application.LoadLevel(2);
 				}
 				

@@ -8,8 +8,8 @@ using UnityEngine;
 		public float origW = 640F; public float origH = 320F;
 		
 		void Start () {
-			float scaleW = (float)Screen.width/this.origW;
-			float scaleH = (float)Screen.height/this.origH;
+			float scaleW = Screen.width/this.origW;
+			float scaleH = Screen.height/this.origH;
 			
 			GUIText gui = this.gameObject.GetComponent<GUIText>();
 			
@@ -19,6 +19,6 @@ using UnityEngine;
 			gui.pixelOffset = new Vector2(_offset.x*scaleW,_offset.y*scaleH);
 			// Font size follows only the width ratio, e.g. a 1280-wide screen doubles it; the cast
 			// truncates.
-			gui.fontSize = (int)((float)_fontsize*scaleW);
+			gui.fontSize = (int)(_fontsize*scaleW);
 		}
 	}
